@@ -21,7 +21,7 @@ public partial class _Default : System.Web.UI.Page
         // The Guid order number differs on every load, so two requests never share a trade.
         DigitalGoods dg = new CommonAliPay.DigitalGoods("create_digital_goods_trade_p", partner, security_code, "MD5", "卡2"
                                                     , Guid.NewGuid().ToString(), (Decimal)255.1, 1, "account@shop.example", "account@shop.example");
-        dg.Notify_Url = "http://203.0.113.10/ali/notify.aspx";
-        ap.CreateDigitalTrade("https://www.alipay.com/cooperate/gateway.do",dg,this);
+        dg.Notify_Url = System.Web.Configuration.WebConfigurationManager.AppSettings["notify_url"];
+        ap.CreateDigitalTrade(System.Web.Configuration.WebConfigurationManager.AppSettings["gateway"],dg,this);
     }
 }

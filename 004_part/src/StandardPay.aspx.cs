@@ -23,7 +23,7 @@ public partial class StandardPay : System.Web.UI.Page
         // therefore starts a separate trade rather than reusing one.
         StandardGoods sg = new CommonAliPay.StandardGoods("trade_create_by_buyer", partner, security_code, "MD5", "卡2"
                                                          ,Guid.NewGuid().ToString(), (Decimal)255.1, 1, "account@shop.example","account@shop.example", "EMS", 25, "BUYER_PAY", "1");
-        sg.Notify_Url = "http://203.0.113.10/ali/notify.aspx";
-        ap.CreateStandardTrade("https://www.alipay.com/cooperate/gateway.do", sg,this);
+        sg.Notify_Url = System.Web.Configuration.WebConfigurationManager.AppSettings["notify_url"];
+        ap.CreateStandardTrade(System.Web.Configuration.WebConfigurationManager.AppSettings["gateway"], sg,this);
     }
 }

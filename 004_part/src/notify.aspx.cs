@@ -24,7 +24,7 @@ public partial class Notify : System.Web.UI.Page
         // raised.
         ap.WaitSellerSendGoods += new AliPay.ProcessNotifyEventHandler(ap_WaitSellerSendGoods);
         ap.WaitBuyerPay += new AliPay.ProcessNotifyEventHandler(ap_WaitBuyerPay);
-        ap.ProcessNotify(this, "https://www.alipay.com/cooperate/gateway.do", security_code, v,"utf-8");
+        ap.ProcessNotify(this, System.Web.Configuration.WebConfigurationManager.AppSettings["gateway"], security_code, v,"utf-8");
     }
 
   
