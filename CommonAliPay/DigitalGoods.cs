@@ -2,9 +2,6 @@ using System;
 
 namespace CommonAliPay
 {
-    /// <summary>
-    /// Each public field is a request parameter under its name in lower case; the key is never sent.
-    /// </summary>
     public class DigitalGoods
     {
         public String Service;
@@ -21,7 +18,7 @@ namespace CommonAliPay
         internal String Key;
 
         public DigitalGoods(String service, String partner, String key, String sign_type, String subject, String out_trade_no,
-                            Decimal price, int quantity, String buyer_email, String seller_email)
+            Decimal price, int quantity, String buyer_email, String seller_email)
         {
             this.Service = service;
             this.Partner = partner;

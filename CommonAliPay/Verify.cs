@@ -1,14 +1,12 @@
-using System;
-
 namespace CommonAliPay
 {
     public class Verify
     {
-        public String Service;
-        public String Partner;
-        public String Notify_Id;
+        public string Service;
+        public string Partner;
+        public string Notify_Id;
 
-        public Verify(String service, String partner, String notify_id)
+        public Verify(string service, string partner, string notify_id)
         {
             this.Service = service;
             this.Partner = partner;
