@@ -9,5 +9,5 @@ fastcgi-mono-server4 /applications=/:"$PWD"/004_part/src /socket=tcp:127.0.0.1:9
 nginx -p 004_part -c nginx.conf &
 [ "$1" = test ] || { wait; exit; }
 curl -sf --retry 60 --retry-connrefused --retry-delay 1 -o /dev/null http://127.0.0.1:8080/notify.aspx
-mono ~/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe --noresult \
+mono ~/.nuget/packages/nunit.consolerunner/3.16.3/tools/nunit3-console.exe --noresult --inprocess \
     003_TestCommonAliPay/bin/Debug/net48/TestCommonAliPay.dll
