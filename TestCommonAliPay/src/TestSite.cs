@@ -15,7 +15,7 @@ namespace TestCommonAliPay
 
         private static int Fired(string line)
         {
-            string log = TestContext.CurrentContext.TestDirectory + "/../../../../004_part/src/ali.log";
+            string log = TestContext.CurrentContext.TestDirectory + "/../../../../Site/src/ali.log";
             return File.Exists(log) ? Regex.Matches(File.ReadAllText(log), line).Count : 0;
         }
 
