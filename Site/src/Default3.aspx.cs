@@ -20,7 +20,7 @@ public partial class _Default : System.Web.UI.Page
         AliPay ap = new CommonAliPay.AliPay();
         // The Guid order number differs on every load, so two requests never share a trade.
         DigitalGoods dg = new CommonAliPay.DigitalGoods("create_digital_goods_trade_p", partner, security_code, "MD5", "卡2"
-                                                    , Guid.NewGuid().ToString(), (Decimal)255.1, 1, "account@shop.example", "account@shop.example");
+                                                    , Guid.NewGuid().ToString(), 255.1m, 1, "account@shop.example", "account@shop.example");
         dg.Notify_Url = System.Web.Configuration.WebConfigurationManager.AppSettings["notify_url"];
         ap.CreateDigitalTrade(System.Web.Configuration.WebConfigurationManager.AppSettings["gateway"],dg,this);
     }

@@ -22,7 +22,7 @@ public partial class StandardPay : System.Web.UI.Page
         // A new Guid per request gives each trade a unique order number; reloading the page
         // therefore starts a separate trade rather than reusing one.
         StandardGoods sg = new CommonAliPay.StandardGoods("trade_create_by_buyer", partner, security_code, "MD5", "卡2"
-                                                         ,Guid.NewGuid().ToString(), (Decimal)255.1, 1, "account@shop.example","account@shop.example", "EMS", 25, "BUYER_PAY", "1");
+                                                         ,Guid.NewGuid().ToString(), 255.1m, 1, "account@shop.example","account@shop.example", "EMS", 25, "BUYER_PAY", "1");
         sg.Notify_Url = System.Web.Configuration.WebConfigurationManager.AppSettings["notify_url"];
         ap.CreateStandardTrade(System.Web.Configuration.WebConfigurationManager.AppSettings["gateway"], sg,this);
     }
